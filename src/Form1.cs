@@ -241,9 +241,9 @@ namespace SerialConsoleUpdater
                 }
                 else
                 {
-                    // Starts at 1 so the total counts the generated header along with every line
-                    // of the file.
-                    numLines = 1;
+                    // Starts at 2 so the total counts the generated header and the line already
+                    // read along with every other line of the file.
+                    numLines = 2;
 
                     // getting total number of lines
                     while ((fileLine = myFile.ReadLine()) != null)
