@@ -53,7 +53,9 @@ namespace SerialConsoleUpdater
         /// <summary>
         /// Runs one serial write off the UI thread so the wait loops can keep pumping messages and
         /// see a cancel while the write blocks under RTS handshake. threadFinished is set on
-        /// success and on failure alike, so a failed write still ends the waiting loop.
+        /// success and on failure alike, so a failed write still ends the waiting loop. The loops
+        /// also wait while the worker is busy: it stays busy until its completion has been handled
+        /// on the UI thread, after the flag is set, and a worker started before that throws.
         /// </summary>
         private static void bw_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
@@ -188,7 +190,7 @@ namespace SerialConsoleUpdater
 
                     _bw.RunWorkerAsync(sendMsg);   // sends firstline of a console file --------->  "SCS4400PXF"
                     wait = 0;
-                    while (!threadFinished)
+                    while (!threadFinished || _bw.IsBusy)
                     {
                         wait++;
                         if (cancelUpdate)
@@ -223,7 +225,7 @@ namespace SerialConsoleUpdater
                         Application.DoEvents();
 
                         wait = 0;
-                        while (!threadFinished)
+                        while (!threadFinished || _bw.IsBusy)
                         {
                             wait++;
                             if (cancelUpdate)
@@ -269,7 +271,7 @@ namespace SerialConsoleUpdater
         
                     Application.DoEvents();
                     wait = 0;
-                    while (!threadFinished)
+                    while (!threadFinished || _bw.IsBusy)
                     {
                         wait++;
                         if (cancelUpdate)
@@ -298,7 +300,7 @@ namespace SerialConsoleUpdater
                         ProgressLabel.Update();
                         Application.DoEvents();
                         wait = 0;
-                        while (!threadFinished)
+                        while (!threadFinished || _bw.IsBusy)
                         {
                             wait++;
                             if (cancelUpdate)
