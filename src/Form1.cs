@@ -150,7 +150,18 @@ namespace SerialConsoleUpdater
                 serialPort1.Handshake = Handshake.RequestToSend;
                 serialPort1.RtsEnable = true;
                 serialPort1.WriteTimeout = TimeoutException;
-                serialPort1.Open();
+                try
+                {
+                    serialPort1.Open();
+                }
+                catch (Exception)
+                {
+                    // The port does not exist or is in use.
+                    MessageBox.Show("Console not communicating. Check settings and try again.");
+                    cancelButton.Hide();
+                    UpdateSerialConsoleLabel.Show();
+                    return;
+                }
                 serialPort1.DtrEnable = true;
                 Application.DoEvents();
 

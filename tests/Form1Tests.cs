@@ -100,7 +100,7 @@ namespace SerialConsoleUpdater.Tests
         }
 
         [Fact]
-        public void Job4a_UpdateWithNoPortRefuses()
+        public void Job4a_UpdateWithNoPortOrOneThatDoesNotOpenRefuses()
         {
             using (var console = new SerialConsole())
             {
@@ -110,6 +110,12 @@ namespace SerialConsoleUpdater.Tests
                 var pressed = window.Start("UpdateSerialConsoleLabel");
                 Assert.StartsWith("A port must be selected.", window.CloseMessageBox());
                 window.Finish(pressed);
+
+                window.Pick("PortCB", Com3 + 1);
+                pressed = window.Start("UpdateSerialConsoleLabel");
+                Assert.StartsWith("Console not communicating.", window.CloseMessageBox());
+                window.Finish(pressed);
+                Assert.True(window.Ui(() => window.Get<Button>("UpdateSerialConsoleLabel").Visible));
 
                 Assert.Equal("", console.Received);
             }
