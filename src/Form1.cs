@@ -254,9 +254,9 @@ namespace SerialConsoleUpdater
                 }
                 else
                 {
-                    // Starts at 2 so the total counts the generated header and the line already
-                    // read along with every other line of the file.
-                    numLines = 2;
+                    // Starts at 3 so the total counts the generated header, the line of zeros and
+                    // the line already read along with every other line of the file.
+                    numLines = 3;
 
                     // getting total number of lines
                     while ((fileLine = myFile.ReadLine()) != null)

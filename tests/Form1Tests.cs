@@ -129,9 +129,9 @@ namespace SerialConsoleUpdater.Tests
                 Choose(Scs4400, UpdateFile("first", "second", "third"));
                 Update();
 
-                Assert.Equal("SCS4400P4F\r\n" + Zeros + "\r\nfirst\r\nsecond\r\nthird\r\n", console.Received);
+                Assert.Equal("SCS4400P5F\r\n" + Zeros + "\r\nfirst\r\nsecond\r\nthird\r\n", console.Received);
                 Assert.True(window.Ui(() => window.Get<ProgressBar>("progressBar").Visible));
-                Assert.EndsWith("of 4 )", window.Ui(() => window.Get<Label>("ProgressLabel").Text));
+                Assert.Equal("Progress: ( 5 of 5 )", window.Ui(() => window.Get<Label>("ProgressLabel").Text));
                 var port = (System.IO.Ports.SerialPort)typeof(Form1).GetField("serialPort1",
                     System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
                 Assert.False(port.IsOpen);
