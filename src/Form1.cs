@@ -177,7 +177,7 @@ namespace SerialConsoleUpdater
                 fileLine = myFile.ReadLine();
                 // A file that starts with "SCS" already carries its own header line. Any other
                 // file gets a generated header and a second line before its content.
-                if (fileLine.StartsWith("SCS"))
+                if (fileLine != null && fileLine.StartsWith("SCS"))
                 {
                     // The line count sits between the first eight characters and a final
                     // character. For example, "SCS4400P123F" gives "123F", then "123".
