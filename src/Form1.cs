@@ -373,6 +373,7 @@ namespace SerialConsoleUpdater
                     }
                     Application.DoEvents();
                 }
+                myFile.Close();
                 serialPort1.DiscardOutBuffer();
                 serialPort1.DiscardInBuffer();
 

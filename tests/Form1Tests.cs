@@ -21,7 +21,7 @@ namespace SerialConsoleUpdater.Tests
 
         private static int files;
 
-        /// <summary>A new file each time: the program leaves the last one it sent open.</summary>
+        /// <summary>A new update file with the given lines, each ended with CR LF.</summary>
         private static string UpdateFile(params string[] lines)
         {
             string path = Path.GetFullPath("update" + ++files + ".txt");
