@@ -16,10 +16,10 @@ namespace SerialConsoleUpdater
         private static bool showDetails = false;
         private static SerialPort serialPort1 = new SerialPort();
         /// <summary>
-        /// Used as the write timeout in milliseconds. Divided by 10 it gives 4000, the number of 10
-        /// ms ticks in that timeout, which the cancel display uses as the bar maximum.
+        /// The write timeout in milliseconds. Divided by 10 it gives 4000, the number of 10 ms
+        /// ticks in that timeout, which the cancel display uses as the bar maximum.
         /// </summary>
-        private static int TimeoutException = 40000;
+        private static int writeTimeout = 40000;
         private static System.ComponentModel.BackgroundWorker _bw = new System.ComponentModel.BackgroundWorker();
 
         public Form1()
@@ -149,7 +149,7 @@ namespace SerialConsoleUpdater
                 // which is why the earlier writes go through the worker.
                 serialPort1.Handshake = Handshake.RequestToSend;
                 serialPort1.RtsEnable = true;
-                serialPort1.WriteTimeout = TimeoutException;
+                serialPort1.WriteTimeout = writeTimeout;
                 try
                 {
                     serialPort1.Open();
@@ -209,7 +209,7 @@ namespace SerialConsoleUpdater
                             // Cancelling cannot stop a write already in progress. The bar instead
                             // counts 10 ms ticks toward the write timeout until the worker
                             // returns.
-                            progressBar.Maximum = TimeoutException / 10;
+                            progressBar.Maximum = writeTimeout / 10;
                             progressBar.Value = wait;
                             progressBar.PerformStep();
                             progressBar.Update();
@@ -241,7 +241,7 @@ namespace SerialConsoleUpdater
                             wait++;
                             if (cancelUpdate)
                             {
-                                progressBar.Maximum = TimeoutException / 10;
+                                progressBar.Maximum = writeTimeout / 10;
                                 progressBar.Value = wait;
                                 progressBar.PerformStep();
                                 progressBar.Update();
@@ -287,7 +287,7 @@ namespace SerialConsoleUpdater
                         wait++;
                         if (cancelUpdate)
                         {
-                            progressBar.Maximum = TimeoutException / 10;
+                            progressBar.Maximum = writeTimeout / 10;
                             progressBar.Value = wait;
                             progressBar.PerformStep();
                             progressBar.Update();
@@ -316,7 +316,7 @@ namespace SerialConsoleUpdater
                             wait++;
                             if (cancelUpdate)
                             {
-                                progressBar.Maximum = TimeoutException / 10;
+                                progressBar.Maximum = writeTimeout / 10;
                                 progressBar.Value = wait;
                                 progressBar.PerformStep();
                                 progressBar.Update();
