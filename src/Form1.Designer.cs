@@ -36,8 +36,8 @@ namespace SerialConsoleUpdater
             this.searchButton = new System.Windows.Forms.Button();
             this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
             this.label1 = new System.Windows.Forms.Label();
-            this.UpdateFileLbl = new System.Windows.Forms.TextBox();
-            this.UpdateSerialConsoleLabel = new System.Windows.Forms.Button();
+            this.UpdateFileTextBox = new System.Windows.Forms.TextBox();
+            this.UpdateSerialConsoleButton = new System.Windows.Forms.Button();
             this.SendingFlowData = new System.Windows.Forms.TextBox();
             this.progressBar = new System.Windows.Forms.ProgressBar();
             this.ProgressLabel = new System.Windows.Forms.Label();
@@ -74,22 +74,22 @@ namespace SerialConsoleUpdater
             this.label1.TabIndex = 1;
             this.label1.Text = "Update File Location";
             // 
-            // UpdateFileLbl
+            // UpdateFileTextBox
             // 
-            this.UpdateFileLbl.Location = new System.Drawing.Point(13, 87);
-            this.UpdateFileLbl.Name = "UpdateFileLbl";
-            this.UpdateFileLbl.Size = new System.Drawing.Size(413, 20);
-            this.UpdateFileLbl.TabIndex = 2;
+            this.UpdateFileTextBox.Location = new System.Drawing.Point(13, 87);
+            this.UpdateFileTextBox.Name = "UpdateFileTextBox";
+            this.UpdateFileTextBox.Size = new System.Drawing.Size(413, 20);
+            this.UpdateFileTextBox.TabIndex = 2;
             // 
-            // UpdateSerialConsoleLabel
+            // UpdateSerialConsoleButton
             // 
-            this.UpdateSerialConsoleLabel.Location = new System.Drawing.Point(12, 137);
-            this.UpdateSerialConsoleLabel.Name = "UpdateSerialConsoleLabel";
-            this.UpdateSerialConsoleLabel.Size = new System.Drawing.Size(153, 23);
-            this.UpdateSerialConsoleLabel.TabIndex = 3;
-            this.UpdateSerialConsoleLabel.Text = "Update Serial Console";
-            this.UpdateSerialConsoleLabel.UseVisualStyleBackColor = true;
-            this.UpdateSerialConsoleLabel.Click += new System.EventHandler(this.button1_Click_1);
+            this.UpdateSerialConsoleButton.Location = new System.Drawing.Point(12, 137);
+            this.UpdateSerialConsoleButton.Name = "UpdateSerialConsoleButton";
+            this.UpdateSerialConsoleButton.Size = new System.Drawing.Size(153, 23);
+            this.UpdateSerialConsoleButton.TabIndex = 3;
+            this.UpdateSerialConsoleButton.Text = "Update Serial Console";
+            this.UpdateSerialConsoleButton.UseVisualStyleBackColor = true;
+            this.UpdateSerialConsoleButton.Click += new System.EventHandler(this.button1_Click_1);
             // 
             // SendingFlowData
             // 
@@ -211,8 +211,8 @@ namespace SerialConsoleUpdater
             this.Controls.Add(this.ProgressLabel);
             this.Controls.Add(this.progressBar);
             this.Controls.Add(this.SendingFlowData);
-            this.Controls.Add(this.UpdateSerialConsoleLabel);
-            this.Controls.Add(this.UpdateFileLbl);
+            this.Controls.Add(this.UpdateSerialConsoleButton);
+            this.Controls.Add(this.UpdateFileTextBox);
             this.Controls.Add(this.label1);
             this.Controls.Add(this.searchButton);
             this.Controls.Add(this.cancelButton);
@@ -228,8 +228,8 @@ namespace SerialConsoleUpdater
         private System.Windows.Forms.Button searchButton;
         private System.Windows.Forms.OpenFileDialog openFileDialog1;
         private System.Windows.Forms.Label label1;
-        private System.Windows.Forms.TextBox UpdateFileLbl;
-        private System.Windows.Forms.Button UpdateSerialConsoleLabel;
+        private System.Windows.Forms.TextBox UpdateFileTextBox;
+        private System.Windows.Forms.Button UpdateSerialConsoleButton;
         private System.Windows.Forms.TextBox SendingFlowData;
         private System.Windows.Forms.ProgressBar progressBar;
         private System.Windows.Forms.Label ProgressLabel;

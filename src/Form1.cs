@@ -89,7 +89,7 @@ namespace SerialConsoleUpdater
             // Process open file dialog box results
             if (result == DialogResult.OK)
             {
-                UpdateFileLbl.Text = openFileDialog1.FileName;
+                UpdateFileTextBox.Text = openFileDialog1.FileName;
             }
 
         }
@@ -117,9 +117,9 @@ namespace SerialConsoleUpdater
             int numLines;
             int CurrentLine;
 
-            if (File.Exists(UpdateFileLbl.Text))
+            if (File.Exists(UpdateFileTextBox.Text))
             {
-                UpdateSerialConsoleLabel.Hide();
+                UpdateSerialConsoleButton.Hide();
                 progressBar.Show();
                 ProgressLabel.Show();
                 cancelButton.Show();
@@ -159,7 +159,7 @@ namespace SerialConsoleUpdater
                     // The port does not exist or is in use.
                     MessageBox.Show("Console not communicating. Check settings and try again.");
                     cancelButton.Hide();
-                    UpdateSerialConsoleLabel.Show();
+                    UpdateSerialConsoleButton.Show();
                     return;
                 }
                 serialPort1.DtrEnable = true;
@@ -169,7 +169,7 @@ namespace SerialConsoleUpdater
                 //waiting here to let the console set itself to flow mode.
 
                 numLines = 0;
-                var myFile = File.OpenText(UpdateFileLbl.Text);
+                var myFile = File.OpenText(UpdateFileTextBox.Text);
                 fileLine = "";
                 sendMsg = "";
                 int wait;
@@ -266,7 +266,7 @@ namespace SerialConsoleUpdater
                     myFile.Close();
                     // The counting loop consumed the reader, so the file is reopened to send from
                     // its first line.
-                    myFile = File.OpenText(UpdateFileLbl.Text);
+                    myFile = File.OpenText(UpdateFileTextBox.Text);
 
                     progressBar.Maximum = numLines;
                     threadFinished = false;
@@ -383,7 +383,7 @@ namespace SerialConsoleUpdater
 
             }
             cancelButton.Hide();
-            UpdateSerialConsoleLabel.Show();
+            UpdateSerialConsoleButton.Show();
             if (cancelUpdate)
             {
                 progressBar.Value = Math.Max(progressBar.Minimum, progressBar.Maximum - 1); //make the progress bar guage have a fuller end, but not full (still want physical evidence of partial completion)

@@ -33,12 +33,12 @@ namespace SerialConsoleUpdater.Tests
         {
             window.Pick("consoleTypeComboBox", consoleType);
             window.Pick("PortCB", Com3);
-            window.Ui(() => window.Get<TextBox>("UpdateFileLbl").Text = file);
+            window.Ui(() => window.Get<TextBox>("UpdateFileTextBox").Text = file);
         }
 
         private void Update()
         {
-            window.Press("UpdateSerialConsoleLabel");
+            window.Press("UpdateSerialConsoleButton");
         }
 
         [Fact]
@@ -58,9 +58,9 @@ namespace SerialConsoleUpdater.Tests
             using (var console = new SerialConsole())
             {
                 window.Pick("PortCB", Com3);
-                window.Ui(() => window.Get<TextBox>("UpdateFileLbl").Text = UpdateFile("line"));
+                window.Ui(() => window.Get<TextBox>("UpdateFileTextBox").Text = UpdateFile("line"));
 
-                var pressed = window.Start("UpdateSerialConsoleLabel");
+                var pressed = window.Start("UpdateSerialConsoleButton");
                 Assert.StartsWith("A console type must be selected.", window.CloseMessageBox());
                 window.Finish(pressed);
 
@@ -96,7 +96,7 @@ namespace SerialConsoleUpdater.Tests
             });
             window.Finish(pressed);
 
-            Assert.Equal(path, window.Ui(() => window.Get<TextBox>("UpdateFileLbl").Text));
+            Assert.Equal(path, window.Ui(() => window.Get<TextBox>("UpdateFileTextBox").Text));
         }
 
         [Fact]
@@ -107,15 +107,15 @@ namespace SerialConsoleUpdater.Tests
                 Choose(Scs4400, UpdateFile("line"));
                 window.Pick("PortCB", -1);
 
-                var pressed = window.Start("UpdateSerialConsoleLabel");
+                var pressed = window.Start("UpdateSerialConsoleButton");
                 Assert.StartsWith("A port must be selected.", window.CloseMessageBox());
                 window.Finish(pressed);
 
                 window.Pick("PortCB", Com3 + 1);
-                pressed = window.Start("UpdateSerialConsoleLabel");
+                pressed = window.Start("UpdateSerialConsoleButton");
                 Assert.StartsWith("Console not communicating.", window.CloseMessageBox());
                 window.Finish(pressed);
-                Assert.True(window.Ui(() => window.Get<Button>("UpdateSerialConsoleLabel").Visible));
+                Assert.True(window.Ui(() => window.Get<Button>("UpdateSerialConsoleButton").Visible));
 
                 Assert.Equal("", console.Received);
             }
@@ -160,7 +160,7 @@ namespace SerialConsoleUpdater.Tests
             {
                 console.StopReading();
                 Choose(Scs4000, UpdateFile(new string('x', 100000)));
-                var pressed = window.Start("UpdateSerialConsoleLabel");
+                var pressed = window.Start("UpdateSerialConsoleButton");
 
                 Assert.StartsWith("Console not communicating.", window.CloseMessageBox(150));
                 window.Finish(pressed);
@@ -174,7 +174,7 @@ namespace SerialConsoleUpdater.Tests
             using (var console = new SerialConsole())
             {
                 Choose(Scs4400, UpdateFile(Enumerable.Range(1, 1000).Select(n => "data " + n).ToArray()));
-                var pressed = window.Start("UpdateSerialConsoleLabel");
+                var pressed = window.Start("UpdateSerialConsoleButton");
                 UpdaterWindow.WaitFor(() => console.Received.Contains("data 3"));
                 window.Press("cancelButton");
                 window.Finish(pressed);
@@ -184,7 +184,7 @@ namespace SerialConsoleUpdater.Tests
                 Assert.EndsWith("\r\n", received);
                 Assert.Equal("Progress ( 0 of 0)", window.Ui(() => window.Get<Label>("ProgressLabel").Text));
                 Assert.Equal("", window.Ui(() => window.Get<TextBox>("SendingFlowData").Text));
-                Assert.True(window.Ui(() => window.Get<Button>("UpdateSerialConsoleLabel").Visible));
+                Assert.True(window.Ui(() => window.Get<Button>("UpdateSerialConsoleButton").Visible));
             }
         }
 
