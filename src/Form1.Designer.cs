@@ -59,7 +59,7 @@ namespace SerialConsoleUpdater
             this.searchButton.TabIndex = 0;
             this.searchButton.Text = "Browse";
             this.searchButton.UseVisualStyleBackColor = true;
-            this.searchButton.Click += new System.EventHandler(this.button1_Click);
+            this.searchButton.Click += new System.EventHandler(this.searchButton_Click);
             // 
             // openFileDialog1
             // 
@@ -89,7 +89,7 @@ namespace SerialConsoleUpdater
             this.UpdateSerialConsoleButton.TabIndex = 3;
             this.UpdateSerialConsoleButton.Text = "Update Serial Console";
             this.UpdateSerialConsoleButton.UseVisualStyleBackColor = true;
-            this.UpdateSerialConsoleButton.Click += new System.EventHandler(this.button1_Click_1);
+            this.UpdateSerialConsoleButton.Click += new System.EventHandler(this.UpdateSerialConsoleButton_Click);
             // 
             // SendingFlowData
             // 

@@ -75,7 +75,7 @@ namespace SerialConsoleUpdater
 
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void searchButton_Click(object sender, EventArgs e)
         {
             OpenFileDialog openFileDialog1 = new OpenFileDialog();
 
@@ -94,7 +94,7 @@ namespace SerialConsoleUpdater
 
         }
 
-        private void button1_Click_1(object sender, EventArgs e)
+        private void UpdateSerialConsoleButton_Click(object sender, EventArgs e)
         {
             //SCS 4400 mode
             //SCS4400PXF
