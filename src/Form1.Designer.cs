@@ -6,11 +6,11 @@ namespace SerialConsoleUpdater
         /// Required designer variable.
         /// </summary>
         private System.ComponentModel.IContainer components = null;
-        private string Item1 = "SCS 4000";
-        private string Item2 = "SCS 4070";
-        private string Item3 = "SCS 4400";
-        private string Item4 = "SCS 4600";
-        private string Item5 = "SCS 5000";
+        private string Scs4000 = "SCS 4000";
+        private string Scs4070 = "SCS 4070";
+        private string Scs4400 = "SCS 4400";
+        private string Scs4600 = "SCS 4600";
+        private string Scs5000 = "SCS 5000";
 
         /// <summary>
         /// Clean up any resources being used.

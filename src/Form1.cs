@@ -25,11 +25,11 @@ namespace SerialConsoleUpdater
         public Form1()
         {
             InitializeComponent();
-            consoleTypeComboBox.Items.Add(Item1);
-            consoleTypeComboBox.Items.Add(Item2);
-            consoleTypeComboBox.Items.Add(Item3);
-            consoleTypeComboBox.Items.Add(Item4);
-            consoleTypeComboBox.Items.Add(Item5);
+            consoleTypeComboBox.Items.Add(Scs4000);
+            consoleTypeComboBox.Items.Add(Scs4070);
+            consoleTypeComboBox.Items.Add(Scs4400);
+            consoleTypeComboBox.Items.Add(Scs4600);
+            consoleTypeComboBox.Items.Add(Scs5000);
 
             PortCB.Items.Add("COM1");
             PortCB.Items.Add("COM2");
@@ -426,23 +426,23 @@ namespace SerialConsoleUpdater
         /// </summary>
         private void consoleTypeComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (consoleTypeComboBox.SelectedItem.Equals(Item1))
+            if (consoleTypeComboBox.SelectedItem.Equals(Scs4000))
             {
                 baudRate = 57600;
             }
-            else if (consoleTypeComboBox.SelectedItem.Equals(Item2))
+            else if (consoleTypeComboBox.SelectedItem.Equals(Scs4070))
             {
                 baudRate = 57600;
             }
-            else if (consoleTypeComboBox.SelectedItem.Equals(Item3))
+            else if (consoleTypeComboBox.SelectedItem.Equals(Scs4400))
             {
                 baudRate = 9600;
             }
-            else if (consoleTypeComboBox.SelectedItem.Equals(Item4))
+            else if (consoleTypeComboBox.SelectedItem.Equals(Scs4600))
             {
                 baudRate = 9600;
             }
-            else if (consoleTypeComboBox.SelectedItem.Equals(Item5))
+            else if (consoleTypeComboBox.SelectedItem.Equals(Scs5000))
             {
                 baudRate = 57600;
             }
