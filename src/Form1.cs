@@ -126,7 +126,7 @@ namespace SerialConsoleUpdater
                 SendingFlowData.Text = "";
                 // The larger height brings the sending text box into view, and the smaller one
                 // hides it.
-                if (showDetails.Equals(true))
+                if (showDetails)
                 {
                     Form1.ActiveForm.Height = 540;
                 }
